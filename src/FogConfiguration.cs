@@ -1588,10 +1588,10 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                         case nameof(syncWithCloudURL):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "SyncWithCloudURL", this.syncWithCloudURL);
                             break;
-                        case nameof(LastSyncWithCloudTime):
+                        case nameof(lastSyncWithCloudTime):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "LastSyncWithCloudTime", this.LastSyncWithCloudTime);
                             break;
-                        case nameof(LastHeartBeatFromSentience):
+                        case nameof(lastHeartBeatFromSentience):
                             // The key is spelled "LastHearBeatFromSentience". Load has no matching
                             // read, so this value is written but not loaded back.
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "LastHearBeatFromSentience", this.LastHeartBeatFromSentience);

@@ -6,8 +6,8 @@ namespace com.honeywell.usp.Fog.CommonLibrary
     public interface IFogConfiguration
     {
         /// <summary>
-        /// Raised with a service name, an IP address and a port so that subscribers can restart the
-        /// named service against that endpoint.
+        /// Raised without arguments after each save, so that subscribers can restart the services
+        /// whose restart flags are set.
         /// </summary>
         event DelegateRestart delegateRestart;
         /// <summary>
@@ -568,12 +568,4 @@ namespace com.honeywell.usp.Fog.CommonLibrary
 
         #endregion
     }
-
-    /// <summary>
-    /// callback for delegate restart event
-    /// </summary>
-    /// <param name="serviceName"></param>
-    /// <param name="ipadress"></param>
-    /// <param name="port"></param>
-    public delegate void DelegateRestart(string serviceName, string ipadress, int port);
 }

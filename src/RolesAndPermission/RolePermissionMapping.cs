@@ -1,5 +1,4 @@
 using com.honeywell.usp.Fog.CommonLibrary.Authentication;
-using com.honeywell.usp.Fog.CommonLibrary.MessageLibrary;
 using com.honeywell.usp.message.operations.communication.prisaren;
 using com.honeywell.usp.message.operations.database;
 using com.honeywell.usp.message.operations.deviceupload;

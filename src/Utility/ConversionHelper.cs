@@ -1,0 +1,7 @@
+namespace com.honeywell.usp.Fog.CommonLibrary.Utility
+{
+    public static class ConversionHelper
+    {
+        public const int SecondsIntoMilliSeconds = 1000;
+    }
+}
