@@ -67,9 +67,11 @@ namespace CommonLibrary.Tests
             configuration.ProxyOption = 1;
             configuration.ProxyPacFileUrl = new Uri(pacFile).AbsoluteUri;
 
-            Assert.True(configuration.EnableGlobalProxy());
-            Assert.Equal(new Uri("http://127.0.0.1:3128/"), ((WebProxy)WebRequest.DefaultWebProxy).Address);
+            var enabled = configuration.EnableGlobalProxy();
             File.Delete(pacFile);
+
+            Assert.True(enabled);
+            Assert.Equal(new Uri("http://127.0.0.1:3128/"), ((WebProxy)WebRequest.DefaultWebProxy).Address);
         }
 
         [Fact]
