@@ -1458,6 +1458,9 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                         case nameof(systemVersion):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "SystemVersion", this.systemVersion);
                             break;
+                        case nameof(userLocale):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "UserLocale", this.userLocale);
+                            break;
 
                         case nameof(appServiceReady):
                             tempValue = (this.appServiceReady == true ? 1 : 0);
@@ -1591,6 +1594,9 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                         case nameof(lastSyncWithCloudTime):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "LastSyncWithCloudTime", this.LastSyncWithCloudTime);
                             break;
+                        case nameof(lastSyncWithCloudTimeInTicks):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "LastSyncWithCloudTimeInTicks", this.lastSyncWithCloudTimeInTicks);
+                            break;
                         case nameof(lastHeartBeatFromSentience):
                             // The key is spelled "LastHearBeatFromSentience". Load has no matching
                             // read, so this value is written but not loaded back.
@@ -1638,6 +1644,27 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                         case nameof(webMaxCurrentUserNumber):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "WebMaxCurrentUserNumber", this.webMaxCurrentUserNumber);
                             break;
+                        case nameof(webServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "WebServiceGuid", this.webServiceGuid);
+                            break;
+                        case nameof(mainServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "MainServiceGuid", this.mainServiceGuid);
+                            break;
+                        case nameof(raeServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "RAEServiceGuid", this.raeServiceGuid);
+                            break;
+                        case nameof(fmServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "FMServiceGuid", this.fmServiceGuid);
+                            break;
+                        case nameof(dbServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "DBServiceGuid", this.dbServiceGuid);
+                            break;
+                        case nameof(fmMigrationServiceGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "MigrationServiceGuid", this.fmMigrationServiceGuid);
+                            break;
+                        case nameof(gwDiagnosticsAppGuid):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "GWDiagnosticsAppGuid", this.gwDiagnosticsAppGuid);
+                            break;
                         case nameof(systemLocaleSetting):
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "SystemLocaleSetting", this.systemLocaleSetting);
                             break;
@@ -1654,6 +1681,12 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                             break;
 
                         // for RAE device service
+                        case nameof(raeLogLevel):
+                            IniUtil.SetKey(_guid, value, this.Section_RAEDeviceService, "LogLevel", this.raeLogLevel);
+                            break;
+                        case nameof(raeLogFile):
+                            IniUtil.SetKey(_guid, value, this.Section_RAEDeviceService, "ConfigurationLogFile", this.raeLogFile);
+                            break;
                         case nameof(raeDeviceServiceURL):
                             IniUtil.SetKey(_guid, value, this.Section_RAEDeviceService, "RAEDeviceServiceURL", this.raeDeviceServiceURL);
                             break;
@@ -1740,6 +1773,24 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "IqDbName", this.iqDbName);
                             break;
 
+                        // Logger
+                        case nameof(enableLogUploadService):
+                            tempValue = (this.enableLogUploadService == true ? 1 : 0);
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "EnableLogUploadService", tempValue);
+                            break;
+                        case nameof(logUploadServiceInterval):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "LogUploadServiceInterval", this.logUploadServiceInterval);
+                            break;
+                        case nameof(deleteUploadedLogsInterval):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "DeleteUploadedLogsInterval", this.deleteUploadedLogsInterval);
+                            break;
+                        case nameof(bleSocketServerPort):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "BLESocketServerPort", this.bleSocketServerPort);
+                            break;
+                        case nameof(bleSocketServerServiceLogPath):
+                            IniUtil.SetKey(_guid, value, this.Section_Sotera, "BLESocketServerServiceLogPath", this.bleSocketServerServiceLogPath);
+                            break;
+
                         // For email configuration settings
                         case nameof(_isRequireSSL):
                             // The int twin is refreshed before writing, so it stays equal to the
@@ -1808,8 +1859,7 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                             tempValue = (this.isDeviceMigrationCompleted == true ? 1 : 0);
                             IniUtil.SetKey(_guid, value, this.Section_Sotera, "IsDeviceMigrationCompleted", tempValue);
                             break;
-                            // Names without a case here, such as service GUIDs and the
-                            // restart-related flags, are consumed without being written.
+                            // Names without a case here are consumed without being written.
                             default: break;
                     }
                 }

@@ -20,6 +20,10 @@ namespace CommonLibrary.Tests
             configuration.AutoRAE2IPAddress = "10.0.0.5:4000:dock";
             configuration.DatabaseServiceURL = "https://localhost:9200/Sotera/DatabaseService/";
             configuration.LastSyncWithCloudTime = "2026-12-13 10:00";
+            configuration.LastSyncWithCloudTimeInTicks = "639012456000000000";
+            configuration.UserLocale = "de-DE";
+            configuration.EnableLogUploadService = false;
+            configuration.LogUploadServiceInterval = 30;
             configuration.SaveToFile();
 
             var reread = new FogConfiguration(false);
@@ -30,6 +34,10 @@ namespace CommonLibrary.Tests
             Assert.Equal("10.0.0.5:4000:dock", reread.AutoRAE2IPAddress);
             Assert.Equal("https://localhost:9200/Sotera/DatabaseService/", reread.DatabaseServiceURL);
             Assert.Equal("2026-12-13 10:00", reread.LastSyncWithCloudTime);
+            Assert.Equal("639012456000000000", reread.LastSyncWithCloudTimeInTicks);
+            Assert.Equal("de-DE", reread.UserLocale);
+            Assert.False(reread.EnableLogUploadService);
+            Assert.Equal(30, reread.LogUploadServiceInterval);
             Assert.Contains("[Reg]", File.ReadAllText(GatewayFile));
         }
 
