@@ -20,6 +20,9 @@ namespace com.honeywell.usp.Fog.CommonLibrary
     {
         #region Private members
         private IFogConfiguration _configuration;
+        // The application service's URL when SetSystemSettings began: the service still answers
+        // there after its own port is switched, until it restarts.
+        private string _applicationServiceURL;
         #endregion
 
         #region Constructors
@@ -99,6 +102,7 @@ namespace com.honeywell.usp.Fog.CommonLibrary
         {
             try
             {
+                _applicationServiceURL = _configuration.ApplicationServiceURL;
                 SetMainServiceSettings(systemSettings.ServicesSettings.MainServiceSettings);
                 SetDBServiceSettings(systemSettings.ServicesSettings.DBServiceSettings);
                 SetRAEServiceSettings(systemSettings.ServicesSettings.RAEServiceSettings);
@@ -896,6 +900,14 @@ namespace com.honeywell.usp.Fog.CommonLibrary
                         break;
                     }
                 }
+                foreach (var l in ipProperties.GetActiveTcpListeners())
+                {
+                    if (l.Port == port)
+                    {
+                        isAvailable = false;
+                        break;
+                    }
+                }
 
                 return isAvailable;
             }
@@ -905,7 +917,7 @@ namespace com.honeywell.usp.Fog.CommonLibrary
         {
             try
             {
-                var request                     = (HttpWebRequest)WebRequest.Create(_configuration.ApplicationServiceURL + "Test");
+                var request                     = (HttpWebRequest)WebRequest.Create(_applicationServiceURL + "Test");
                 ((HttpWebResponse)request.GetResponse()).Close();
                 
                 var cert                        = new X509Certificate2(request.ServicePoint.Certificate);

@@ -75,6 +75,7 @@ namespace CommonLibrary.Tests
         {
             var oldPort = FreePort();
             var newPort = FreePort();
+            var newDatabasePort = FreePort();
             var stubs = StubsFolder();
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             var bindings = Path.Combine(folder, "bindings");
@@ -83,6 +84,7 @@ namespace CommonLibrary.Tests
             {
                 "urlacl url=https://+:" + oldPort + "/Sotera/AppService/ user=Everyone",
                 "sslcert ipport=0.0.0.0:" + oldPort + " appid={1} certhash=OLD",
+                "sslcert ipport=0.0.0.0:9106 appid={2} certhash=OLD",
             });
             var path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", Path.Combine(stubs, "cmd") + ":" + path);
@@ -99,16 +101,20 @@ namespace CommonLibrary.Tests
                 var systemSettings = new FogSystemSettings(configuration);
                 var settings = systemSettings.GetSystemSettings();
                 settings.ServicesSettings.MainServiceSettings.AppServicePort = newPort;
+                settings.ServicesSettings.DBServiceSettings.ServicePort = newDatabasePort;
 
                 systemSettings.SetSystemSettings(settings);
 
-                Assert.Equal("https://localhost:" + newPort + "/Sotera/AppService/", new FogConfiguration(false).ApplicationServiceURL);
+                var switched = new FogConfiguration(false);
+                Assert.Equal("https://localhost:" + newPort + "/Sotera/AppService/", switched.ApplicationServiceURL);
+                Assert.Equal("https://localhost:" + newDatabasePort + "/Sotera/DatabaseService/", switched.DatabaseServiceURL);
                 var hash = new X509Certificate2(Path.Combine(folder, "cert.pem")).GetCertHashString();
                 var lines = File.ReadAllLines(bindings);
-                Assert.Equal(2, lines.Length);
+                Assert.Equal(3, lines.Length);
                 Assert.Equal("urlacl url=https://+:" + newPort + "/Sotera/AppService/ user=Everyone", lines[0]);
                 Assert.StartsWith("sslcert ipport=0.0.0.0:" + newPort + " appid={", lines[1]);
                 Assert.EndsWith("} certhash=" + hash, lines[1]);
+                Assert.StartsWith("sslcert ipport=0.0.0.0:" + newDatabasePort + " appid={", lines[2]);
 
                 settings.ServicesSettings.MainServiceSettings.AppServicePort = oldPort;
                 settings.ServicesSettings.MainServiceSettings.AppLogLevel = "Verbose";
