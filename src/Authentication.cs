@@ -287,30 +287,39 @@ namespace com.honeywell.usp.Fog.CommonLibrary.Authentication
         /// </summary>
         public void RemoveAllToken()
         {
-            // Clears without taking SyncRoot, so it can run at the same time as a locked cleanup
-            // or lookup.
-            UserAccessCredentialList.Clear();
+            lock (SyncRoot)
+            {
+                UserAccessCredentialList.Clear();
+            }
         }
 
         public void RemoveAllForgetUserToken()
         {
-            UserCredentialForgotList.Clear();
+            lock (syncRootForgot)
+            {
+                UserCredentialForgotList.Clear();
+            }
         }
 
         /// <summary>
-        /// Searches the user sessions first and then the forgot-password sessions, both without
-        /// their locks, and does not refresh LastAccessedTime. It returns empty when no entry
-        /// matches.
+        /// Searches the user sessions first and then the forgot-password sessions, each under its
+        /// lock, and does not refresh LastAccessedTime. It returns empty when no entry matches.
         /// </summary>
         public string GetUserRole(string accessToken)
         {
             var role = string.Empty;
 
             var user = new UserAccessCredential();
-            user = UserAccessCredentialList.Find(item => item.AccessToken == accessToken);
+            lock (SyncRoot)
+            {
+                user = UserAccessCredentialList.Find(item => item.AccessToken == accessToken);
+            }
             if (user == null)
             {
-                user = UserCredentialForgotList.Find(item => item.AccessToken == accessToken);
+                lock (syncRootForgot)
+                {
+                    user = UserCredentialForgotList.Find(item => item.AccessToken == accessToken);
+                }
             }
             if (user != null)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using System.Threading.Tasks;
 using com.honeywell.usp.Fog.CommonLibrary.Authentication;
 using Xunit;
 using LibraryAuthentication = com.honeywell.usp.Fog.CommonLibrary.Authentication.Authentication;
@@ -70,6 +71,39 @@ namespace CommonLibrary.Tests
             Thread.Sleep(2500);
 
             Assert.Equal(string.Empty, host.Call("VerifyForgotToken", forgotToken));
+        }
+
+        [Fact]
+        public void LoginsWhileSessionsAreRemovedLeaveAWholeList()
+        {
+            var failures = 0;
+            var until = DateTime.Now.AddSeconds(1);
+            var logins = Task.Run(() =>
+            {
+                while (DateTime.Now < until)
+                {
+                    LibraryAuthentication.CreateToken("alice", "Administrator");
+                }
+            });
+            while (DateTime.Now < until)
+            {
+                try
+                {
+                    for (var index = 0; index < 50; index++)
+                    {
+                        Singleton.Instance.AddCredential(new UserAccessCredential { UserName = "bob", AccessToken = "expired" });
+                    }
+                    Singleton.Instance.RemoveUserCredential("expired");
+                }
+                catch (Exception)
+                {
+                    failures++;
+                }
+            }
+            logins.Wait();
+
+            Assert.Equal(0, failures);
+            Assert.Equal("alice", LibraryAuthentication.VerifyToken(LibraryAuthentication.CreateToken("alice", "Administrator")));
         }
 
         [Fact]
