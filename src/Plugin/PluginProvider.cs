@@ -44,15 +44,25 @@ namespace com.honeywell.usp.Fog.CommonLibrary.Plugin
                                     .Select(e => (IPlugin)Activator.CreateInstance(e.type))
                                     .ToList();
 
-                foreach (var item in _plugins)
+                // A plug-in whose Initialize throws is logged and left out of the convert calls;
+                // the others are still initialized.
+                foreach (var item in _plugins.ToList())
                 {
-                    item.Initialize();
+                    try
+                    {
+                        item.Initialize();
+                    }
+                    catch (Exception ex)
+                    {
+                        _plugins.Remove(item);
+                        ApplicationLogger.Instance.LogError(ex);
+                    }
                 }
             }
             catch (Exception ex)
             {
-                // A failure while loading or initializing any plug-in is logged and swallowed, so
-                // the service keeps running.
+                // A failure while loading the plug-ins is logged and swallowed, so the service
+                // keeps running.
                 ApplicationLogger.Instance.LogError(ex);
             }
         }

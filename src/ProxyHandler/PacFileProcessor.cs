@@ -13,6 +13,7 @@ namespace com.honeywell.usp.Fog.CommonLibrary.ProxyHandler
         /// <returns>proxy server url</returns>
         public static string GetProxyUrlFromPacFile(string pacFileUrl, string PRMServerUrl)
         {
+            string prmServer = GetPRMServer(PRMServerUrl);
             IntPtr hInternet = Win32Api.WinHttpOpen("User", 0, IntPtr.Zero, IntPtr.Zero, 0);
             Win32Api.WINHTTP_AUTOPROXY_OPTIONS autoProxyOptions = new Win32Api.WINHTTP_AUTOPROXY_OPTIONS();
             Win32Api.WINHTTP_PROXY_INFO proxyInfo = new Win32Api.WINHTTP_PROXY_INFO();
@@ -23,10 +24,11 @@ namespace com.honeywell.usp.Fog.CommonLibrary.ProxyHandler
             autoProxyOptions.dwAutoDetectFlags = (int)(Win32Api.AutoProxyDetectionFlags.DetectDHCP | Win32Api.AutoProxyDetectionFlags.DetectDNS);
             autoProxyOptions.lpszAutoConfigUrl = pacFileUrl;
 
-            bool isSucceeded = Win32Api.WinHttpGetProxyForUrl(hInternet, GetPRMServer(PRMServerUrl), ref autoProxyOptions, ref proxyInfo);
+            bool isSucceeded = Win32Api.WinHttpGetProxyForUrl(hInternet, prmServer, ref autoProxyOptions, ref proxyInfo);
 
-            // The session handle is closed before the result is read, so nothing leaks on either
-            // branch.
+            // The error is read before closing the handle, which would overwrite it. The session
+            // handle is closed before the result is read, so nothing leaks on either branch.
+            int lastError = Win32Api.GetLastError();
             Win32Api.WinHttpCloseHandle(hInternet);
             if (isSucceeded)
             {
@@ -36,7 +38,7 @@ namespace com.honeywell.usp.Fog.CommonLibrary.ProxyHandler
             {
                 // On failure the error is logged and an empty string is returned, so callers treat
                 // empty as "no proxy found".
-                ApplicationLogger.Instance.LogERRORInformation(string.Format("Error at GetProxyUrlFromPacFile: {0}", Win32Api.GetLastError()));
+                ApplicationLogger.Instance.LogERRORInformation(string.Format("Error at GetProxyUrlFromPacFile: {0}", lastError));
                 return string.Empty;
             }
         }
@@ -44,7 +46,8 @@ namespace com.honeywell.usp.Fog.CommonLibrary.ProxyHandler
         private static string GetPRMServer(string prmServerUrl)
         {
             // The PRM server URL must contain "/soap"; everything before it is the URL the proxy
-            // is resolved for. Without it IndexOf returns -1 and Substring throws.
+            // is resolved for. Without it IndexOf returns -1 and Substring throws, before the
+            // session is opened.
             return prmServerUrl.Substring(0, prmServerUrl.IndexOf("/soap"));
         }
     }
